@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class master : MonoBehaviour {
+public int SL = 1;
+
+public void Start () {
+DontDestroyOnLoad(this);
+}
+}

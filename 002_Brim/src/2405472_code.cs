@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Networking : MonoBehaviour {
+
+	 public  void Main () 
+	{
+	}
+	
+}

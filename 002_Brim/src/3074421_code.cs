@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.Collections;
+
+public class smartLoop : MonoBehaviour
+{
+	
+	public float loopLength;
+	 public IEnumerator Main()
+	{
+			while (true) {
+				audio.PlayOneShot (audio.clip);
+				yield return new WaitForSeconds (loopLength);
+			}
+	}
+}
