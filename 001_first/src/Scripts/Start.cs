@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 
-public class arrowhit : MonoBehaviour
+public partial class arrowhit : MonoBehaviour
 {
-    public System.Collections.IEnumerator  Start (){
+    public System.Collections.IEnumerator  PlayLaunchSound (){
         yield return new WaitForSeconds( 0.2F );
         audio.Play();
     }

@@ -4,7 +4,7 @@ using Boo.Lang;
 
 public partial class black : MonoBehaviour
 {
-    public System.Collections.IEnumerator  Animate (){
+    public System.Collections.IEnumerator  AnimateLogo (){
         yield return new WaitForSeconds( 7 );
         audio.Play();
         yield return new WaitForSeconds( 0.5F );
@@ -21,10 +21,10 @@ public partial class black : MonoBehaviour
         yield return new WaitForSeconds( 0.5F );
         Logo.audio.Play();
         yield return new WaitForSeconds( 2 );
-        StartCoroutine( "Select" );
+        StartCoroutine( "SelectNames" );
     }
 
-    public System.Collections.IEnumerator  Select (){
+    public System.Collections.IEnumerator  SelectNames (){
         fadein = true;
         yield return new WaitForSeconds( 4 );
         CameraObject.transform.position = new Vector3( 100, 0, -40 );

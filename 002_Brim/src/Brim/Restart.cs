@@ -1,9 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
-public class Restart : MonoBehaviour {
+public partial class Restart : MonoBehaviour {
 
-	void Update ()
+	void RestartKey ()
     {
         if(Input.GetKeyDown ("r"))
             Application.LoadLevel(0);

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [System.Serializable]
-public class Restart : MonoBehaviour
+public partial class Restart : MonoBehaviour
 {
     public int button = 0;
     public bool level = false;
@@ -14,6 +14,7 @@ public class Restart : MonoBehaviour
         
     public void Update () 
     {
+        RestartKey();
         if(button == -1)
         {
             if(levelMaster.GetComponent<levelsMaster>().advanceLevel == true)

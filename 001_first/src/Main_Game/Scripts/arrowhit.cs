@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
-public class arrowhit : MonoBehaviour 
+public partial class arrowhit : MonoBehaviour 
 {
 	public bool hit = false;
     public bool destroy = false;
@@ -34,6 +34,7 @@ public class arrowhit : MonoBehaviour
     
     public IEnumerator Start() //to turn off the hit, so as to allow for arrows to fall after hitting
     {
+    StartCoroutine("PlayLaunchSound");
     yield return new WaitForSeconds (8);
     hit = true;
     }

@@ -231,7 +231,7 @@ public class VehicleBuggy : MonoBehaviour
 				if((Input.GetButton("Fire1")))
 				{
 					if(Time.time-(Input.GetButton("Snipe")?2.0f:0.25f) > rocketFireTime)
-					if((GetMemberValue(Camera.main.GetComponent("Camera Vehicle"), "mode") as string) == "gunner" || Input.GetButton("Fire2") || Input.GetButton("Snipe"))
+					if((GetMemberValue(Camera.main.GetComponent("FollowCamera"), "mode") as string) == "gunner" || Input.GetButton("Fire2") || Input.GetButton("Snipe"))
 					{
 						rocketFireTime = Time.time;
 						

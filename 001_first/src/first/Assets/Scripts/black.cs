@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class black : MonoBehaviour {
+public partial class black : MonoBehaviour {
     private float timeLeft = 0.5f;
     public bool fadein = false;
     public float fadeDuration = 0.5f;
@@ -84,6 +84,7 @@ public class black : MonoBehaviour {
 	CameraObject.camera.isOrthoGraphic = false;
 	CameraObject.transform.position = new Vector3( 0 ,1.5f ,11.65f * -1);
 	StartCoroutine("Animate");
+	StartCoroutine("AnimateLogo");
 	}
 public void Awake () {  //set the initial time
       timeLeft = fadeDuration;
