@@ -44,7 +44,7 @@ public static class Commands
 				case "spawn": Spawn(words); break;
 				case "load": int level; if (int.TryParse(rest, out level)) Application.LoadLevel(level); else Application.LoadLevel(rest); break;
 				case "screen": Screen.width = int.Parse(words[1]); Screen.height = int.Parse(words[2]); Screen.fullScreen = words.Length > 3 && words[3] == "full"; break;
-				case "show": Show(Find(rest)); break;
+				case "show": if (Static(rest) == null) Show(Find(rest)); break;
 				case "draw": Player.drawn.ForEach(Console.WriteLine); break;
 				default: throw new Exception("unknown command " + words[0]);
 			}
@@ -100,6 +100,17 @@ public static class Commands
 			throw new Exception("no prefab " + words[1]);
 		Vector3 at = words.Length > 4 ? new Vector3(Number(words[2]), Number(words[3]), Number(words[4])) : prefab.transform.position;
 		UnityEngine.Object.Instantiate(prefab, at, prefab.transform.rotation);
+	}
+
+	// The engine's own settings: show Time, show RenderSettings, show Screen.
+	static Type Static(string name)
+	{
+		Type type = typeof(GameObject).Assembly.GetType("UnityEngine." + name);
+		if (type != null && type.IsAbstract && type.IsSealed && !Player.objects.Exists(o => o.name == name))
+			Console.WriteLine(name + ": " + string.Join(", ", type.GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => f.Name + "=" + Format(f.GetValue(null)))));
+		else
+			type = null;
+		return type;
 	}
 
 	static void Show(GameObject go)

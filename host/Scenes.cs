@@ -243,14 +243,15 @@ public static class Scenes
 	// A buggy with its wheels, folded wing, buoyancy points and rockets.
 	static GameObject Buggy(string name, float x, bool isBot, GameObject rocket, GameObject rocketSnipe)
 	{
-		GameObject car = Box(Make(name, x, 1, 0), 2, 1, 3);
+		GameObject car = Box(Make(name, x, 0.5f, 0), 2, 1, 3);
 		car.tag = "Player";
 		car.AddComponent<Rigidbody>().useGravity = false;
 		car.AddComponent<NetworkView>();
 		VehicleBuggy buggy = car.AddComponent<VehicleBuggy>();
 		buggy.isBot = isBot;
-		buggy.centerOfMass = new Vector3(0, -0.5f, 0);
+		buggy.centerOfMass = new Vector3(0, -1, 0);
 		buggy.frontWheelSteering = true;
+		buggy.frontWheelDrive = true;
 		buggy.rearWheelDrive = true;
 		buggy.minSteeringAngle = 10;
 		buggy.maxSteeringAngle = 30;
@@ -261,17 +262,17 @@ public static class Scenes
 		buggy.minTorque = 150;
 		buggy.maxTorque = 300;
 		buggy.buttonStyle = new GUIStyle { name = "speed" };
-		buggy.wheelFL = Make("wheelFL", -1, -0.5f, 1.2f, car).AddComponent<Wheel>().transform;
-		buggy.wheelFR = Make("wheelFR", 1, -0.5f, 1.2f, car).AddComponent<Wheel>().transform;
-		buggy.wheelBL = Make("wheelBL", -1, -0.5f, -1.2f, car).AddComponent<Wheel>().transform;
-		buggy.wheelBR = Make("wheelBR", 1, -0.5f, -1.2f, car).AddComponent<Wheel>().transform;
+		buggy.wheelFL = Make("wheelFL", -1, -1, 1.2f, car).AddComponent<Wheel>().transform;
+		buggy.wheelFR = Make("wheelFR", 1, -1, 1.2f, car).AddComponent<Wheel>().transform;
+		buggy.wheelBL = Make("wheelBL", -1, -1, -1.2f, car).AddComponent<Wheel>().transform;
+		buggy.wheelBR = Make("wheelBR", 1, -1, -1.2f, car).AddComponent<Wheel>().transform;
 		buggy.wing = Make("wing", 0, 0.5f, 0, car);
 		Mesh mesh = new Mesh { name = "wing" };
 		mesh.vertices = new[] { new Vector3(-3, 0, -1), new Vector3(-3, 0, 1), new Vector3(3, 0, -1), new Vector3(3, 0, 1) };
 		mesh.normals = new[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up };
 		Make("wingMesh", 0, 0, 0, buggy.wing).AddComponent<MeshFilter>().mesh = mesh;
 		for (int i = 0; i < 4; i++)
-			Make("float" + i, i % 2 == 0 ? -1 : 1, -0.5f, i < 2 ? 1.5f : -1.5f, car).tag = "BouyancyPoint";
+			Make("float" + i, i % 2 == 0 ? -1 : 1, -1, i < 2 ? 1.5f : -1.5f, car).tag = "BouyancyPoint";
 		buggy.rocket = rocket;
 		buggy.rocketSnipe = rocketSnipe;
 		return car;
@@ -338,12 +339,12 @@ public static class Scenes
 		hull.floatGravity = 150;
 		hull.speedForWake = 5;
 		hull.yVelocityForRipples = 2;
-		string[] tags = { "m", "d", "dm", "dm" };
-		hull.massPoints = new Transform[4];
-		for (int i = 0; i < 4; i++)
+		string[] tags = { "dm", "d", "m" };
+		hull.massPoints = new Transform[6];
+		for (int i = 0; i < 6; i++)
 		{
-			hull.massPoints[i] = Make("point" + i, i % 2 == 0 ? -1 : 1, 0, i < 2 ? 2 : -2, boat).transform;
-			hull.massPoints[i].gameObject.tag = tags[i];
+			hull.massPoints[i] = Make("point" + i, i % 2 == 0 ? -1 : 1, 0, 2 - 2 * (i / 2), boat).transform;
+			hull.massPoints[i].gameObject.tag = tags[i / 2];
 		}
 		ParticleEmitter[] emitters = new ParticleEmitter[4];
 		string[] kinds = { "ripples", "waves", "edge1", "edge2" };

@@ -37,6 +37,10 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				Remove(go);
 			scenes = buildList;
+			routines.Clear();
+			toDestroy.Clear();
+			click = null;
+			Input.ResetInputAxes();
 			Time.time = fixedTime = 0;
 			Time.timeScale = 1;
 			pendingLevel = 0;
