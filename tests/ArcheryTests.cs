@@ -25,7 +25,11 @@ public class ArcheryTests
 	public void IntroFadesBeatsTheLogoSetsOutTheNamesAndAClickLoadsLevelSelect()
 	{
 		Game.Start("intro");
-		Game.Run("frames 300");
+		Game.Run("frames 1");
+		Assert.Equal(Color.yellow, Emission("chooseText"));
+		Game.Run("frames 40");
+		Assert.Equal(Color.black, Emission("chooseText"));
+		Game.Run("frames 259");
 		Assert.True(Game.Get<GUITexture>("black").color.a < 0.5f);
 		Game.Run("frames 800");
 		Assert.True(Game.Get<black>("black").showNames);
