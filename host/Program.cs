@@ -74,17 +74,12 @@ public static class Commands
 	// Both sides hear of it; the contact is the point of the other's bounds nearest the object.
 	static void Hit(GameObject go, GameObject other)
 	{
-		Vector3 point = other.collider ? other.rigidbody ? other.rigidbody.ClosestPointOnBounds(go.transform.position) : Closest(other.collider.bounds, go.transform.position) : other.transform.position;
+		Vector3 point = other.collider ? other.rigidbody ? other.rigidbody.ClosestPointOnBounds(go.transform.position) : other.collider.bounds.ClosestPoint(go.transform.position) : other.transform.position;
 		Vector3 normal = (go.transform.position - point).normalized;
 		if (normal == Vector3.zero)
 			normal = Vector3.up;
 		go.SendMessage("OnCollisionEnter", Contact(other, point, -normal), SendMessageOptions.DontRequireReceiver);
 		other.SendMessage("OnCollisionEnter", Contact(go, point, normal), SendMessageOptions.DontRequireReceiver);
-	}
-
-	static Vector3 Closest(Bounds b, Vector3 p)
-	{
-		return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z));
 	}
 
 	static void Trigger(string message, GameObject go, GameObject volume)

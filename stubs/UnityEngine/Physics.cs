@@ -42,7 +42,7 @@ namespace UnityEngine
 				return position;
 			Vector3 min = colliders.Select(c => ((Collider)c).bounds.min).Aggregate((a, b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)));
 			Vector3 max = colliders.Select(c => ((Collider)c).bounds.max).Aggregate((a, b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)));
-			return new Vector3(Mathf.Clamp(point.x, min.x, max.x), Mathf.Clamp(point.y, min.y, max.y), Mathf.Clamp(point.z, min.z, max.z));
+			return new Bounds((min + max) / 2, max - min).ClosestPoint(point);
 		}
 
 		internal void Step(float dt)
@@ -161,12 +161,7 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Colliders(~0).Where(c =>
-			{
-				Bounds b = c.bounds;
-				Vector3 p = new Vector3(Mathf.Clamp(position.x, b.min.x, b.max.x), Mathf.Clamp(position.y, b.min.y, b.max.y), Mathf.Clamp(position.z, b.min.z, b.max.z));
-				return Vector3.Distance(p, position) <= radius;
-			}).ToArray();
+			return Colliders(~0).Where(c => Vector3.Distance(c.bounds.ClosestPoint(position), position) <= radius).ToArray();
 		}
 	}
 }
