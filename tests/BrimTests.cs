@@ -19,6 +19,14 @@ public class BrimTests
 		Assert.Contains("button " + Mathf.RoundToInt(Buggy.rigidbody.velocity.magnitude * 2) + " MPH", Player.drawn);
 		Game.Run("axis Horizontal 1", "frames 20");
 		Assert.True(Buggy.transform.eulerAngles.y > 1);
+		float released = Buggy.rigidbody.velocity.magnitude;
+		Game.Run("axis Horizontal 0", "axis Vertical 0");
+		for (int i = 0; i < 20; i++)
+		{
+			Game.Run("frames 10");
+			Assert.True(Buggy.rigidbody.velocity.magnitude <= released);
+			Assert.Matches("^button ([0-9]+ MPH|Static)$", Player.drawn[0]);
+		}
 	}
 
 	[Fact]

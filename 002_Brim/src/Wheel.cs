@@ -16,6 +16,6 @@ public class Wheel : MonoBehaviour
 		float force = speed - Vector3.Dot(car.rigidbody.GetPointVelocity(transform.position), forward);
 
 		car.rigidbody.AddForceAtPosition(forward * force, transform.position);
-		car.AddForceOnMotor(-force);
+		car.AddForceOnMotor(-force * Time.fixedDeltaTime);
 	}
 }
