@@ -18,7 +18,8 @@ public class BrimTests
 		Assert.True(Buggy.rigidbody.velocity.z > 5);
 		Assert.Contains("button " + Mathf.RoundToInt(Buggy.rigidbody.velocity.magnitude * 2) + " MPH", Player.drawn);
 		Game.Run("axis Horizontal 1", "frames 20");
-		Assert.True(Buggy.transform.eulerAngles.y > 1);
+		Assert.True(Buggy.transform.eulerAngles.y > 10);
+		Assert.True(Vector3.Dot(Buggy.rigidbody.velocity.normalized, Buggy.transform.forward) > Mathf.Cos(10 * Mathf.Deg2Rad));
 		float released = Buggy.rigidbody.velocity.magnitude;
 		Game.Run("axis Horizontal 0", "axis Vertical 0");
 		for (int i = 0; i < 20; i++)
@@ -27,6 +28,9 @@ public class BrimTests
 			Assert.True(Buggy.rigidbody.velocity.magnitude <= released);
 			Assert.Matches("^button ([0-9]+ MPH|Static)$", Player.drawn[0]);
 		}
+		Game.Run("hold Fire3", "frames 60");
+		Assert.Equal(Vector3.zero, Buggy.rigidbody.velocity);
+		Assert.Contains("button Static", Player.drawn);
 	}
 
 	[Fact]

@@ -6,9 +6,13 @@ public class Wheel : MonoBehaviour
 	public bool driven = false;
 	public float speed = 0;
 
-	// A driven wheel pushes the car along its forward by how much it turns faster than the car moves there; the motor takes the opposite force.
+	// Every wheel pushes the car against how fast the car moves at the wheel along its right (its axle).
+	// A driven wheel also pushes the car along its forward by how much it turns faster than the car moves there; the motor takes the opposite force.
 	public void FixedUpdate()
 	{
+		Vector3 right = transform.right;
+		car.rigidbody.AddForceAtPosition(right * -Vector3.Dot(car.rigidbody.GetPointVelocity(transform.position), right), transform.position);
+
 		if(!driven)
 			return;
 
