@@ -10,14 +10,15 @@ public class Wheel : MonoBehaviour
 	// A driven wheel also pushes the car along its forward by how much it turns faster than the car moves there; the motor takes the opposite force.
 	public void FixedUpdate()
 	{
+		Vector3 velocity = car.rigidbody.GetPointVelocity(transform.position);
 		Vector3 right = transform.right;
-		car.rigidbody.AddForceAtPosition(right * -Vector3.Dot(car.rigidbody.GetPointVelocity(transform.position), right), transform.position);
+		car.rigidbody.AddForceAtPosition(right * -Vector3.Dot(velocity, right), transform.position);
 
 		if(!driven)
 			return;
 
 		Vector3 forward = transform.forward;
-		float force = speed - Vector3.Dot(car.rigidbody.GetPointVelocity(transform.position), forward);
+		float force = speed - Vector3.Dot(velocity, forward);
 
 		car.rigidbody.AddForceAtPosition(forward * force, transform.position);
 		car.AddForceOnMotor(-force * Time.fixedDeltaTime);
