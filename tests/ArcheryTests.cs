@@ -19,7 +19,7 @@ public class ArcheryTests
 		public levelsMaster Levels = Game.Get<levelsMaster>("Levels");
 	}
 
-	static void Shoot() { Game.Run("hold Shoot Arrow", "frames 1", "release Shoot Arrow"); }
+	static void Shoot() { Game.Run("hold Shoot Arrow", "frames 1", "release Shoot Arrow", "frames 1"); }
 
 	[Fact]
 	public void IntroFadesBeatsTheLogoSetsOutTheNamesAndAClickLoadsLevelSelect()
@@ -135,6 +135,10 @@ public class ArcheryTests
 		Assert.False(game.Master.reloadstart);
 		Game.Run("click button2", "frames 1");
 		Assert.Equal(4, game.Master.arrowsleft);
+		Game.Run("frames 100");
+		Time.timeScale = 0.5f;
+		Shoot();
+		Assert.Equal(3, game.Master.arrowsleft);
 	}
 
 	[Fact]

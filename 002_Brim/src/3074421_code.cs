@@ -5,7 +5,7 @@ public class smartLoop : MonoBehaviour
 {
 	
 	public float loopLength;
-	 public IEnumerator Main()
+	 public IEnumerator Start()
 	{
 			while (true) {
 				audio.PlayOneShot (audio.clip);

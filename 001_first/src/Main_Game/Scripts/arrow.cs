@@ -13,6 +13,7 @@ public class arrow : MonoBehaviour
 	public GameObject bowstring2;
 	public GameObject bow; //to find the bow object
 	public bool shoot = false; //bool used for shooting
+	public bool shootpress = false; //bool for a press of Shoot Arrow, kept until the next physics step
 	public GameObject arms;
 	public GameObject rightarm;
 	public bool introlevel = false;
@@ -42,6 +43,12 @@ public class arrow : MonoBehaviour
     
 	 
 	
+	
+	public void Update ()
+	{
+		if (Input.GetButtonDown("Shoot Arrow"))
+			shootpress = true;
+	}
 	
 	public void FixedUpdate () 
     {
@@ -75,7 +82,7 @@ public class arrow : MonoBehaviour
     
 //Reloading Check		
 	
-        if ((Input.GetButtonDown("Shoot Arrow") && (arrowsleft > 0)) && (reloadstart == false))
+        if ((shootpress && (arrowsleft > 0)) && (reloadstart == false))
         {
             bow.audio.Play();
         	shoot = true;
@@ -83,6 +90,7 @@ public class arrow : MonoBehaviour
             arrowsmeter.transform.localPosition += new Vector3(-(1.5f),0,0);
             arrhitcheck = false;
         }
+        shootpress = false;
     
 	
 //Shooting the arrow

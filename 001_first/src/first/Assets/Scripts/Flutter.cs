@@ -7,7 +7,7 @@ public class Flutter : MonoBehaviour {
         renderer.material.mainTextureOffset = renderer.material.mainTextureOffset + new Vector2 (0.25f, 0);
     }
 
-    public void Main() {
+    public void Awake() {
     InvokeRepeating ("flutter", 0.1f, 0.1f);
     }
 }
