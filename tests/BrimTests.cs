@@ -115,8 +115,14 @@ public class BrimTests
 	public void BotsChaseTheQuarryFlyWhenSlowFireOnceASecondAndTheQuarryWanders()
 	{
 		Game.Start("Brim");
-		Game.Run("frames 160");
+		GameObject wall = new GameObject("Wall") { layer = 8 };
+		wall.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+		wall.transform.position = new Vector3(0, 2.3f, -4);
+		Game.Run("frames 60");
 		Assert.Equal(Buggy.gameObject, Bot.enemy);
+		Assert.Equal(-1, Bot.steeringInput);
+		Game.Run("frames 100");
+		Assert.True(Vector3.Distance(Bot.transform.position, Buggy.transform.position) < 20);
 		Assert.Equal(1, Bot.motorInput);
 		Assert.True(Bot.flyInput);
 		Assert.Equal(3, Player.objects.FindAll(o => o.name == "rocket(Clone)" && o.GetComponent<Rocket>().launchedBy == Bot.gameObject).Count);
@@ -177,6 +183,9 @@ public class BrimTests
 		Game.Run("gui Chase", "frames 1");
 		FollowCamera follow = Game.Get<FollowCamera>("Main Camera");
 		Assert.Equal("chase", follow.mode);
+		Buggy.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Game.Run("gui Follow", "frames 100");
+		Assert.InRange(follow.transform.eulerAngles.y, 85, 95);
 		Game.Run("gui LaserTag", "frames 2");
 		Assert.Equal("gunner", follow.mode);
 		Assert.Equal(Commands.Find("RideCamera").transform.position, follow.transform.position);
@@ -246,6 +255,7 @@ public class BrimTests
 	public void BlastsPushBodiesAwayAndRemoveThemselvesAfterTwoSeconds()
 	{
 		Game.Start("Brim");
+		Bot.enabled = false;
 		Game.Run("frames 1", "spawn HeavyRadialBlast 0 0.5 -5", "frames 1");
 		Assert.True(Buggy.rigidbody.velocity.z > 0);
 		Game.Run("frames 100");
@@ -274,8 +284,28 @@ public class BrimTests
 		Assert.True(crate.velocity.y < 0);
 		Game.Run("frames 60");
 		Assert.True(crate.velocity.y > 0);
+		Game.Run("frames 400");
+		Assert.InRange(crate.position.y, -0.3f, -0.1f);
+		Assert.InRange(crate.velocity.y, -0.2f, 0.2f);
 		Game.Run("leave Crate Water", "frames 40");
 		Assert.True(crate.velocity.y < 0);
+	}
+
+	[Fact]
+	public void WaterKeepsABodyWhileAnyOfItsCollidersIsInAndLetsGoOfOneDestroyedInIt()
+	{
+		Game.Start("Brim");
+		WaterBouyancy water = Game.Get<WaterBouyancy>("Water");
+		Rigidbody crate = Game.Get<Rigidbody>("Crate");
+		Collider second = crate.gameObject.AddComponent<BoxCollider>();
+		Game.Run("enter Crate Water");
+		water.OnTriggerEnter(second);
+		Game.Run("leave Crate Water", "frames 100");
+		Assert.True(crate.position.y > -2);
+		water.OnTriggerExit(second);
+		Assert.Empty(water.curBodies);
+		Game.Run("spawn rocket 0 -1 60", "enter rocket(Clone) Water", "frames 1", "hit rocket(Clone) Crate", "frames 2");
+		Assert.Empty(water.curBodies);
 	}
 
 	[Fact]

@@ -91,7 +91,7 @@ public class FollowCamera : MonoBehaviour
 		{
 			
 			
-			float wantedRotationAngle = Quaternion.LookRotation( target.rigidbody.velocity ).eulerAngles.y;
+			float wantedRotationAngle = target.rigidbody.velocity == Vector3.zero ? target.eulerAngles.y : Quaternion.LookRotation( target.rigidbody.velocity ).eulerAngles.y;
 			
 			wantedRotationAngle += Input.GetAxis("Horizontal") * turnFromInput;
 			
@@ -133,7 +133,7 @@ public class FollowCamera : MonoBehaviour
 	
 			rotationX += Input.GetAxis("Mouse X") * sensitivityX;
 			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
-			Invoke("Adjust360andClamp",0);
+			Adjust360andClamp();
 			transform.localRotation = Quaternion.AngleAxis( rotationX, Vector3.up );
 			transform.localRotation = transform.localRotation*Quaternion.AngleAxis( rotationY, Vector3.left );
 			
@@ -179,13 +179,13 @@ public class FollowCamera : MonoBehaviour
 				turnFromInput = 10;
 				PlayerPrefsx.SetString( "camera", "rc" );
 			}
-			if( GUI.Button( new Rect( Screen.width-180, 40,80,20 ),"Bird" ) )
+			if( GUI.Button( new Rect( Screen.width-180, 40,80,20 ),"Bird" ) || setMode == "bird" )
 			{
 				mode = "bird";
 				
 				PlayerPrefsx.SetString( "camera", "bird" );
 				}
-			if( GUI.Button( new Rect( Screen.width-270, 10,80,50 ),"LaserTag\n(alt)" ) )
+			if( GUI.Button( new Rect( Screen.width-270, 10,80,50 ),"LaserTag\n(alt)" ) || setMode == "gunner" )
 			{
 				mode = "gunner";
 				

@@ -57,10 +57,13 @@ public class FpsCounter : MonoBehaviour
 
     public void OnGUI()
     {
-        // update fps in main graphics loop
-        timeleft -= Time.deltaTime;
-		accum += Time.timeScale/Time.deltaTime;
-		++frames;
+        // update fps in main graphics loop, once a frame and not while paused
+        if( Event.current.type == EventType.Repaint && Time.deltaTime > 0 )
+        {
+            timeleft -= Time.deltaTime;
+            accum += Time.timeScale/Time.deltaTime;
+            ++frames;
+        }
 		
 		// interval ended - update GUI text and start new interval
 		if( timeleft <= 0.0 )

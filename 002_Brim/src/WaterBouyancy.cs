@@ -4,6 +4,7 @@ using System;
 public class WaterBouyancy : UnityEngine.MonoBehaviour {
 	public UnityScript.Lang.Array curBodies = new UnityScript.Lang.Array();
 	public UnityScript.Lang.Array curBodiesVolume = new UnityScript.Lang.Array();
+	public UnityScript.Lang.Array curBodiesColliders = new UnityScript.Lang.Array();
 	public float densityOfWater = 1000;
 	public UnityEngine.Vector3 waterVelocity;
 	
@@ -17,14 +18,19 @@ public class WaterBouyancy : UnityEngine.MonoBehaviour {
 		UnityEngine.Rigidbody body = ((UnityEngine.Component)(collider)).rigidbody;
 		if (body) {
 			bool found = false;
+			int index = 0;
 			System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(curBodies);
 			while (enumerator.MoveNext()) {
 				object o = (object)enumerator.Current;
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o, body))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o, body)) {
 					found = true;
+					curBodiesColliders[index] = Convert.ToInt32(curBodiesColliders[index])+1;
+				}
+				index = (checked(index + 1));
 			}
 			if (!found) {
 				curBodies.Add(body);
+				curBodiesColliders.Add(1);
 				
 				float curBodyVolume = 0;
 				UnityEngine.Component[] cols = ((UnityEngine.Component)(body)).GetComponentsInChildren(typeof(UnityEngine.Collider));
@@ -50,13 +56,24 @@ public class WaterBouyancy : UnityEngine.MonoBehaviour {
 				index = (checked(index + 1));
 			}
 			if (foundIndex > -1) {
-				curBodies.RemoveAt(foundIndex);
-				curBodiesVolume.RemoveAt(foundIndex);
+				curBodiesColliders[foundIndex] = Convert.ToInt32(curBodiesColliders[foundIndex])-1;
+				if (Convert.ToInt32(curBodiesColliders[foundIndex]) == 0) {
+					curBodies.RemoveAt(foundIndex);
+					curBodiesVolume.RemoveAt(foundIndex);
+					curBodiesColliders.RemoveAt(foundIndex);
+				}
 			}
 		}
 	}
 	
 	public void FixedUpdate() {
+		for (int i = curBodies.Count-1; i >= 0; i--) {
+			if (!(UnityEngine.Rigidbody)curBodies[i]) {
+				curBodies.RemoveAt(i);
+				curBodiesVolume.RemoveAt(i);
+				curBodiesColliders.RemoveAt(i);
+			}
+		}
 		int curBodyIndex = 0;
 		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(curBodies);
 		while (enumerator.MoveNext()) {
@@ -68,7 +85,7 @@ public class WaterBouyancy : UnityEngine.MonoBehaviour {
 			}
 			float curBodyDepth = UnityEngine.Mathf.Abs(curBodyHeightAtPos-curBody.position.y);
 			float relativeDepth = surfaceYPos-curBody.position.y;
-			int curBodyImmersion = (checked(((UnityEngine.Mathf.Clamp(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(relativeDepth/curBodyDepth),-1,1))+1)/2));
+			float curBodyImmersion = (UnityEngine.Mathf.Clamp(relativeDepth/curBodyDepth,-1,1)+1)/2;
 			float displacedMass = Convert.ToSingle(curBodiesVolume[curBodyIndex])*curBodyImmersion;
 			float upLift = displacedMass*densityOfWater*(UnityEngine.Physics.gravity.y * -1)*curBodyImmersion;
 			UnityEngine.Vector3 dragVector = (((UnityEngine.Component)(this)).transform.TransformDirection(waterVelocity)-curBody.velocity)*densityOfWater*displacedMass*curBodyImmersion;

@@ -136,6 +136,15 @@ namespace UnityEngine
 		public GUIStyle GetStyle(string styleName) { return customStyles.FirstOrDefault(s => s.name == styleName) ?? new GUIStyle { name = styleName }; }
 	}
 
+	public enum EventType { Repaint }
+
+	// OnGUI is called once a frame here, as the frame's repaint.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);

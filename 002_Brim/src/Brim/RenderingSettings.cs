@@ -81,9 +81,12 @@ public class RenderingSettings : MonoBehaviour
          if(!simplified)
          {
        
-         timeleft -= Time.deltaTime;
-         accum += Time.timeScale/Time.deltaTime;
-         ++frames;
+         if(Event.current.type == EventType.Repaint && Time.deltaTime > 0)
+         {
+             timeleft -= Time.deltaTime;
+             accum += Time.timeScale/Time.deltaTime;
+             ++frames;
+         }
  
          if( timeleft <= 0.0 )
          {

@@ -112,11 +112,13 @@ public class VehicleBouyancy : MonoBehaviour {
         waves.maxEmission = waves.minEmission = maxWaves * percent;
         waves.rndVelocity = maxWavesVelocity * percent;
 
-        wake.transform.rotation = Quaternion.LookRotation(rigidbody.velocity);
+        if(rigidbody.velocity != Vector3.zero)
+            wake.transform.rotation = Quaternion.LookRotation(rigidbody.velocity);
     }
     
     void LateUpdate()
     {
-        wake.transform.rotation = Quaternion.LookRotation(rigidbody.velocity);
+        if(rigidbody.velocity != Vector3.zero)
+            wake.transform.rotation = Quaternion.LookRotation(rigidbody.velocity);
     }
 }

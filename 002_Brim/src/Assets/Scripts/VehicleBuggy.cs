@@ -9,7 +9,7 @@ public class VehicleBuggy : MonoBehaviour
 	public float floatUpWhileMoving = 1f;
 	public float waterDrag = 10f;
 	public float floatGravity = 10f;
-	private int bouyancyY = 0;
+	private float bouyancyY = 0;
 	
 	public bool frontWheelSteering = false;
 	public bool rearWheelSteering = false;
@@ -170,11 +170,13 @@ public class VehicleBuggy : MonoBehaviour
 					//Chase sedded player
 					if(enemy)
 					{
-						float dir = Quaternion.LookRotation(enemy.transform.position - ridePos.position).eulerAngles.y;
+						float dir = Quaternion.LookRotation(enemy.transform.position - transform.position).eulerAngles.y;
 						dir-=rigidbody.rotation.eulerAngles.y;
 						
 						if(dir < -180)
 							dir+=360;
+						if(dir > 180)
+							dir-=360;
 
 						dir/=20;
 						
@@ -189,10 +191,10 @@ public class VehicleBuggy : MonoBehaviour
 				}
 				
 				//Firing AI					
-				if(enemy && Time.time-1 > rocketFireTime && !Physics.Linecast(transform.position, Camera.main.transform.position, 1 << 8))
+				if(enemy && Time.time-1 > rocketFireTime && !Physics.Linecast(transform.position, enemy.transform.position, 1 << 8))
 				{
 					rocketFireTime = Time.time;
-					Quaternion rocketDir = Quaternion.LookRotation(enemy.transform.position+Vector3.up*0.5f - ridePos.position);
+					Quaternion rocketDir = Quaternion.LookRotation(enemy.transform.position+Vector3.up*0.5f - transform.position);
 					GameObject rocketInst = null;
 					rocketInst = (GameObject)Instantiate(rocket, transform.position, rocketDir);
 					((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
@@ -310,7 +312,7 @@ public class VehicleBuggy : MonoBehaviour
 			rigidbody.angularDrag = 0;
 			rigidbody.drag = rigidbody.velocity.magnitude/maxDrag*9;
 			
-			rigidbody.AddRelativeTorque(motorInput+0.5f*50,0,steeringInput*-30);
+			rigidbody.AddRelativeTorque((motorInput+0.5f)*50,0,steeringInput*-30);
 		}
 		
 		//Wing Twist Handling
@@ -386,7 +388,9 @@ public class VehicleBuggy : MonoBehaviour
 				RaycastHit hitWater = new RaycastHit();
 				
 				if(Physics.Raycast(point.position+Vector3.up*50, Vector3.down, out hitWater, 100, 1<<4))
-					bouyancyY = (int)(hitWater.distance-51);
+					bouyancyY = hitWater.distance-51;
+				else
+					bouyancyY = 0;
 				
 				if(bouyancyY < 0)
 					rigidbody.AddForceAtPosition((new Vector3(0,bouyancyY*-1*(floatGravity+rigidbody.GetPointVelocity(point.position).magnitude*floatUpWhileMoving),0) + rigidbody.GetPointVelocity(point.position)*(waterDrag*-1))/bouyancyPoints.Length, point.position);
@@ -493,8 +497,9 @@ public class VehicleBuggy : MonoBehaviour
 			sinTheta = Mathf.Sin(tempX);
 			cosTheta = Mathf.Cos(tempX);
 			
-			pos.z = pos.y * sinTheta + pos.z * cosTheta;
-			pos.y = pos.y * cosTheta - pos.z * sinTheta;
+			float tempZ = pos.z;
+			pos.z = pos.y * sinTheta + tempZ * cosTheta;
+			pos.y = pos.y * cosTheta - tempZ * sinTheta;
 		}
 		
 		return pos;
@@ -522,13 +527,15 @@ public class VehicleBuggy : MonoBehaviour
 	[RPC]
 	public void FireRocket(Quaternion ang)
 	{
-		Instantiate(rocket, ridePos.position, ang);
+		GameObject rocketInst = (GameObject)Instantiate(rocket, transform.position, ang);
+		((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
 	}
 	
 	[RPC]
 	public void FireRocketSnipe(Quaternion ang)
 	{
-		Instantiate(rocketSnipe, ridePos.position, ang);
+		GameObject rocketInst = (GameObject)Instantiate(rocketSnipe, transform.position, ang);
+		((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
 	}
 	
 	public object getWorldMouseCoordinates()
@@ -565,7 +572,10 @@ public class VehicleBuggy : MonoBehaviour
 				lastTag = (int)Time.time;
 
 				((Messaging)GameObject.Find("Messaging").GetComponent("Messaging")).broadcast(collision.gameObject.name+" is now the quarry!");
-				networkView.RPC("setTag", RPCMode.AllBuffered, networkView.viewID, collision.gameObject.name);
+				if(networked)
+					networkView.RPC("setTag", RPCMode.AllBuffered, networkView.viewID, collision.gameObject.name);
+				else
+					setTag(networkView.viewID, collision.gameObject.name);
 			}
 		}
 	}
@@ -648,7 +658,7 @@ public class VehicleBuggy : MonoBehaviour
 		((VehicleBuggy)GameObject.Find(this.name).GetComponent(typeof(VehicleBuggy))).isBot = true;
 	}
 	
-	public void Main()
+	public void Awake()
 	{
 		rigidbody.centerOfMass = centerOfMass;
 		
