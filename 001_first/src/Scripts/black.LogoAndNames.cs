@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
 
 public partial class black : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class score : MonoBehaviour
@@ -24,15 +23,15 @@ public class score : MonoBehaviour
     
     public bool gameover = false;
     public void  Update (){
-        points = Boo.Lang.Runtime.RuntimeServices.UnboxInt32( Boo.Lang.Runtime.RuntimeServices.GetProperty(levelMaster.GetComponent( "levelsMaster" ), "totalScore" ) );
+        points = levelMaster.GetComponent<levelsMaster>().totalScore;
         hundsP = points / 100;
-        mathHund = checked( hundsP * 100 );
-        tensP = checked( points - mathHund );
+        mathHund = hundsP * 100;
+        tensP = points - mathHund;
         tensP /= 10;
-        mathTen = checked( tensP * 10 );
-        mathComb = checked( mathHund + mathTen );
-        onesP = checked( points - mathComb );
-        if( Boo.Lang.Runtime.RuntimeServices.EqualityOperator( gameover, true ) ) {
+        mathTen = tensP * 10;
+        mathComb = mathHund + mathTen;
+        onesP = points - mathComb;
+        if( gameover == true ) {
             if( onesP == 1 ) {
                 onesG.mainTextureOffset = new Vector2( 0, (1.0F / 2) );
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class target : MonoBehaviour
@@ -14,8 +13,8 @@ public class target : MonoBehaviour
     public int stepnum2a = 220;
     public float rotate = 0.5F;
     public void  Update (){
-        if( Boo.Lang.Runtime.RuntimeServices.EqualityOperator( rotateOn, true ) ) {
-            steps = checked( steps + 1 );
+        if( rotateOn == true ) {
+            steps += 1;
             if( swingdir == 0 ) {
                 transform.Rotate( 0, rotate, 0 );
             }
