@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 [Serializable]
@@ -195,8 +194,7 @@ public class VehicleBuggy : MonoBehaviour
 				{
 					rocketFireTime = Time.time;
 					Quaternion rocketDir = Quaternion.LookRotation(enemy.transform.position+Vector3.up*0.5f - transform.position);
-					GameObject rocketInst = null;
-					rocketInst = (GameObject)Instantiate(rocket, transform.position, rocketDir);
+					GameObject rocketInst = (GameObject)Instantiate(rocket, transform.position, rocketDir);
 					((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
 					
 					if(networked)
@@ -233,7 +231,7 @@ public class VehicleBuggy : MonoBehaviour
 				if((Input.GetButton("Fire1")))
 				{
 					if(Time.time-(Input.GetButton("Snipe")?2.0f:0.25f) > rocketFireTime)
-					if((GetMemberValue(Camera.main.GetComponent("FollowCamera"), "mode") as string) == "gunner" || Input.GetButton("Fire2") || Input.GetButton("Snipe"))
+					if(((FollowCamera)Camera.main.GetComponent("FollowCamera")).mode == "gunner" || Input.GetButton("Fire2") || Input.GetButton("Snipe"))
 					{
 						rocketFireTime = Time.time;
 						
@@ -270,7 +268,7 @@ public class VehicleBuggy : MonoBehaviour
 			{
 				wing.SetActiveRecursively(true);	
 			}
-			else if(wingState >= -0.1f * 1 && wingState < 1)
+			else if(wingState >= -0.1f && wingState < 1)
 			{
 				wing.SetActiveRecursively(false);
 			}
@@ -566,7 +564,7 @@ public class VehicleBuggy : MonoBehaviour
 		if(collision.gameObject.GetComponent(typeof(VehicleBuggy)))
 		{
 			//If this buggy is the quarry then transer quarry to the other buggy
-			if(isIt == 1 && Time.time-lastTag > 3)
+			if(isIt == 1 && Time.time-lastTag > tagTime)
 			{
 				//Prevent the other vehicle from being tagged for the next ~3s seconds
 				lastTag = (int)Time.time;
@@ -683,20 +681,5 @@ public class VehicleBuggy : MonoBehaviour
 			scriptWheelBL.driven = true;
 			scriptWheelBR.driven = true;
 		}
-	}
-	
-	private static object GetMemberValue(object target, string memberName)
-	{
-		if(target == null)
-			return null;
-		
-		Type type = target.GetType();
-		
-		FieldInfo field = type.GetField(memberName);
-		if(field != null)
-			return field.GetValue(target);
-		
-		PropertyInfo property = type.GetProperty(memberName);
-		return property != null ? property.GetValue(target, null) : null;
 	}
 }
