@@ -35,9 +35,9 @@ public partial class black : MonoBehaviour
         yield return new WaitForSeconds( 4 );
         showNames = true;
         blocker.transform.position = blocker.transform.position - new Vector3( 100, 0, 0 );
-        Giasu.transform.position = new Vector3( 71, 5.5F * -1, -5 );
-        Susil.transform.position = new Vector3( 112, 5.5F * -1, -5 );
-        Mizen.transform.position = new Vector3( 93, 5.5F * -1, -5 );
+        Giasu.transform.position = new Vector3( 71, -5.5F, -5 );
+        Susil.transform.position = new Vector3( 112, -5.5F, -5 );
+        Mizen.transform.position = new Vector3( 93, -5.5F, -5 );
         BowsTitle.transform.position = new Vector3( 67, 9, 13 );
         BowsTitle.transform.localScale = new Vector3( 1.5F, 1, 0.9F );
     }

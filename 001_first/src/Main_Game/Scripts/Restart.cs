@@ -94,7 +94,7 @@ public partial class Restart : MonoBehaviour
         
         if(button == -1)
         {
-            transform.localPosition = new Vector3(-(100.15f),10,-2);
+            transform.localPosition = new Vector3(-100.15f,10,-2);
             Vector2 uv = restart.renderer.material.mainTextureOffset;
             uv.y = 0.5f;
             restart.renderer.material.mainTextureOffset = uv;

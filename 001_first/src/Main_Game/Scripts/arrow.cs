@@ -72,8 +72,8 @@ public class arrow : MonoBehaviour
             if(timer == 20)
             {
                 arrowsleft = 6;
-                arrowsmeter.transform.localPosition = new Vector3(-(19.26f),-(10.4f),-1.9f);
-                pointsmeter.transform.localPosition = new Vector3(-(12.9f),-(10.4f),-1.9f);
+                arrowsmeter.transform.localPosition = new Vector3(-19.26f,-10.4f,-1.9f);
+                pointsmeter.transform.localPosition = new Vector3(-12.9f,-10.4f,-1.9f);
                 timer = 0;
             }         
 
@@ -87,7 +87,7 @@ public class arrow : MonoBehaviour
             bow.audio.Play();
         	shoot = true;
             arrowsleft--;
-            arrowsmeter.transform.localPosition += new Vector3(-(1.5f),0,0);
+            arrowsmeter.transform.localPosition += new Vector3(-1.5f,0,0);
             arrhitcheck = false;
         }
         shootpress = false;
@@ -130,8 +130,8 @@ public class arrow : MonoBehaviour
             bowstring2.transform.localScale = new Vector3(0.016f,0.016f,2.27f);
             arms.transform.rotation = Quaternion.identity;
             arms.transform.Rotate (0,0,8);
-            bow.transform.localPosition = new Vector3(-(4.67f),1.84f,-(0.6f));
-            transform.localPosition = new Vector3(-(5.67f),1.32f,-(1.1f));
+            bow.transform.localPosition = new Vector3(-4.67f,1.84f,-0.6f);
+            transform.localPosition = new Vector3(-5.67f,1.32f,-1.1f);
             
                 if(arrowsleft == 0)
                 {

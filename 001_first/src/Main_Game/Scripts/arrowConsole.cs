@@ -36,13 +36,11 @@ public class arrowConsole : MonoBehaviour
         
         if (button == 2)
         {
-    		bool number = masterarrow.GetComponent<arrow>().reloadstart;
-    	
-            if ((arrowsleft > 0) && (number == false))
+            if ((arrowsleft > 0) && (masterarrow.GetComponent<arrow>().reloadstart == false))
             {
     	
                 masterarrow.GetComponent<arrow>().shoot = true;
-                arrowsmeter.transform.localPosition += new Vector3(-(1.5f),0,0);
+                arrowsmeter.transform.localPosition += new Vector3(-1.5f,0,0);
                 masterarrow.GetComponent<arrow>().arrowsleft -= 1;
                 masterarrow.GetComponent<arrow>().arrhitcheck = false;
                 bow.audio.Play();
@@ -150,14 +148,12 @@ public class arrowConsole : MonoBehaviour
  
     if(button ==4)
     {
-       int num1 = bowup.GetComponent<arrowConsole>().armsrotat;
-       armsrotat = num1;
+       armsrotat = bowup.GetComponent<arrowConsole>().armsrotat;
     }
   
     if(button == 5)
     {
-        int num2 = bowstrup.GetComponent<arrowConsole>().bowstren;
-        bowstren = num2;
+        bowstren = bowstrup.GetComponent<arrowConsole>().bowstren;
     }
 
 

@@ -39,11 +39,11 @@ public partial class arrowhit : MonoBehaviour
     hit = true;
     }
 
-   public void OnCollisionEnter(object @object){
+   public void OnCollisionEnter(Collision collision){
 
 // Stopping the arrow after it hits something, and doing score stuff      
      
-        Transform other = ((Collision)@object).transform;
+        Transform other = collision.transform;
         GameObject gb = GameObject.Find("Levels");
         GameObject master = GameObject.Find("masterarrow");
 		master.GetComponent<arrow>().arrhitcheck = true;

@@ -43,7 +43,7 @@ public partial class black : MonoBehaviour {
         yield return null;
 		while(animate == true){
 
-		if(CameraObject.transform.position.z < 11.65f * -1){
+		if(CameraObject.transform.position.z < -11.65f){
         yield return null;
 		Vector3 localPosition = CameraObject.transform.localPosition;
 		localPosition.z += 0.5f;
@@ -64,7 +64,7 @@ public partial class black : MonoBehaviour {
 
         yield return null;
         yield return null;
-		while(CameraObject.transform.position.z > 7 * -1){
+		while(CameraObject.transform.position.z > -7){
 		Vector3 localPosition = CameraObject.transform.localPosition;
 		localPosition.z -= 7.5f;
 		CameraObject.transform.localPosition = localPosition;
@@ -82,7 +82,7 @@ public partial class black : MonoBehaviour {
 
 	public void Start () {
 	CameraObject.camera.isOrthoGraphic = false;
-	CameraObject.transform.position = new Vector3( 0 ,1.5f ,11.65f * -1);
+	CameraObject.transform.position = new Vector3( 0 ,1.5f ,-11.65f);
 	StartCoroutine("Animate");
 	StartCoroutine("AnimateLogo");
 	}
@@ -118,9 +118,8 @@ if (direction){         //if fadein is on
  
    if(GuiColor.a < 0.5f){
        timeLeft -= Time.deltaTime;
-       float actualTL = timeLeft;
        Color color = GuiColor;
-       color.a = 0.5f - (actualTL / fadeDuration) / 2;   //fade everything
+       color.a = 0.5f - (timeLeft / fadeDuration) / 2;   //fade everything
        GuiColor = color;
    }
    else timeLeft = fadeDuration;
@@ -129,9 +128,8 @@ if (direction){         //if fadein is on
  
    if(GuiColor.a > 0){
        timeLeft -= Time.deltaTime;     //the fade
-       float actualOTL = timeLeft;
        Color color = GuiColor;
-       color.a = (actualOTL / fadeDuration) / 2;
+       color.a = (timeLeft / fadeDuration) / 2;
        GuiColor = color;
    }
    else timeLeft = fadeDuration;

@@ -38,7 +38,7 @@ timer+=1;
     if (timer == 20){
 	totalScore += thislevelScore;
         if(level < 6){
-	levelIntro.transform.localPosition = new Vector3(0.15f * -1, 10, -2);
+	levelIntro.transform.localPosition = new Vector3(-0.15f, 10, -2);
 	clearLevel = true;
 	}
     }
@@ -48,26 +48,26 @@ timer+=1;
 	   //structure
 	   targFrame.transform.localPosition = new Vector3(-24, 5.7f, -5);
 	   wall1.transform.localPosition = new Vector3(5.5f, 35, -1);
-	   paddle1.transform.localPosition = new Vector3(3.5f * -1, 38, 8.5f * -1);
+	   paddle1.transform.localPosition = new Vector3(-3.5f, 38, -8.5f);
 	}
 	if (level == 2){
 	   //structure
 	   wall1.transform.localPosition = new Vector3(5.6f, 3.4f, -6);
-	   targFrame.transform.localPosition = new Vector3(-30, 5.7f, 6.2f * -1);
+	   targFrame.transform.localPosition = new Vector3(-30, 5.7f, -6.2f);
 
 	   levelnum.mainTextureOffset = new Vector2(0.28f, levelnum.mainTextureOffset.y);
 	}
 	if (level == 3){
 	   //structure
 	   wall1.transform.localPosition = new Vector3(5.5f, 35, -1);
-	   paddle1.transform.localPosition = new Vector3(3.5f * -1, 8, 4.7f * -1);
+	   paddle1.transform.localPosition = new Vector3(-3.5f, 8, -4.7f);
 	   paddleswing1.GetComponent<paddle>().rotateOn = true;
 
 	   levelnum.mainTextureOffset = new Vector2(0.53f, levelnum.mainTextureOffset.y);
 	}
 	if (level == 4){
 
-	   paddle1.transform.localPosition = new Vector3(3.5f * -1, 38, 4.7f * -1);
+	   paddle1.transform.localPosition = new Vector3(-3.5f, 38, -4.7f);
 	   paddleswing1.GetComponent<paddle>().rotateOn = false;
 
 
@@ -82,9 +82,9 @@ timer+=1;
 	}
 	if (level == 5){
 	   //structure
-	   paddle1.transform.localPosition = new Vector3(14.5f * -1, 6, -7);
+	   paddle1.transform.localPosition = new Vector3(-14.5f, 6, -7);
 	   paddleswing1.GetComponent<paddle>().rotateOn = true;
-	   paddle2.transform.localPosition = new Vector3(0.6f * -1, 6.8f, -9);
+	   paddle2.transform.localPosition = new Vector3(-0.6f, 6.8f, -9);
 	   paddleswing2.GetComponent<paddle>().rotateOn = true;
 	   wall1.transform.localPosition = new Vector3(10, 3, -4);
 
@@ -99,7 +99,7 @@ timer+=1;
 	}
 	if (level == 6){
 	   //structure
-	   wall1.transform.localPosition = new Vector3(4.8f * -1, 3.3f, -9);
+	   wall1.transform.localPosition = new Vector3(-4.8f, 3.3f, -9);
 	   paddle2.transform.localPosition = new Vector3(8, 7, -9);
 
 	   //targ spin
@@ -107,10 +107,10 @@ timer+=1;
 	   targFrame.audio.Play();
 
 	   levelnum.mainTextureOffset = new Vector2(0.25f, levelnum.mainTextureOffset.y);
-	   levelnum.mainTextureOffset = new Vector2(levelnum.mainTextureOffset.x, 0.05f * -1);
+	   levelnum.mainTextureOffset = new Vector2(levelnum.mainTextureOffset.x, -0.05f);
 	}
 	if (level == 7){
-          gameover.transform.localPosition = new Vector3(0.15f * -1, 12.45f, -2);
+          gameover.transform.localPosition = new Vector3(-0.15f, 12.45f, -2);
           gameover.audio.Play();
           scoreinfo.GetComponent<score>().gameover = true;
           consoleBlocker.transform.localPosition = new Vector3(51, -19, -24); 
@@ -124,7 +124,7 @@ timer+=1;
 if (repeatLevel == true){
 timer+=1;
     if (timer == 20){
-	levelIntro.transform.localPosition = new Vector3(0.15f * -1, 10, -2);
+	levelIntro.transform.localPosition = new Vector3(-0.15f, 10, -2);
     }
     if (timer == 22){
 	clearLevel = true;

@@ -33,7 +33,6 @@ public void FixedUpdate() {
 public void OnCollisionEnter(Collision collision) {
 	      	Destroy(collision.rigidbody);
 	      	Destroy(collision.collider);
-	      	var paddle = transform;
-	      	collision.transform.parent = paddle;
+	      	collision.transform.parent = transform;
 }
 }

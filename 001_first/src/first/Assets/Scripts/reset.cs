@@ -45,7 +45,7 @@ public void OnMouseDown(){
 	yes.GetComponent<Restart>().level = true;
 }
    if (resetnum == 3){
-   info.transform.localPosition = new Vector3(0.6f * -1, 10.7f, -7);
+   info.transform.localPosition = new Vector3(-0.6f, 10.7f, -7);
    }
    if (resetnum == 4){
    transform.localPosition = new Vector3(-100, 0, 0);
@@ -66,7 +66,7 @@ public void Update () {
              }
 
              if (tabcount == 1){
-                 transform.localPosition = new Vector3(0.6f * -1, 10.7f, -7);
+                 transform.localPosition = new Vector3(-0.6f, 10.7f, -7);
              }
 
              if (tabcount == 0){
