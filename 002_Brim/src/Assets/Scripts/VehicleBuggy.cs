@@ -194,8 +194,7 @@ public class VehicleBuggy : MonoBehaviour
 				{
 					rocketFireTime = Time.time;
 					Quaternion rocketDir = Quaternion.LookRotation(enemy.transform.position+Vector3.up*0.5f - transform.position);
-					GameObject rocketInst = (GameObject)Instantiate(rocket, transform.position, rocketDir);
-					((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
+					FireRocket(rocketDir);
 					
 					if(networked)
 						networkView.RPC("FireRocket", RPCMode.OthersBuffered, rocketDir);
@@ -239,14 +238,10 @@ public class VehicleBuggy : MonoBehaviour
 						
 						Quaternion ang = Quaternion.LookRotation(ray.direction);
 						
-						GameObject rocketInst = null;
-						
 						if(Input.GetButton("Snipe"))
-							rocketInst = (GameObject)Instantiate(rocketSnipe, transform.position, ang);
+							FireRocketSnipe(ang);
 						else
-							rocketInst = (GameObject)Instantiate(rocket, transform.position, ang);
-						
-						((Rocket)rocketInst.GetComponent("Rocket")).launchedBy = this.gameObject;
+							FireRocket(ang);
 	
 						if(networked)
 							networkView.RPC("FireRocket"+(Input.GetButton("Snipe")?"Snipe":""), RPCMode.OthersBuffered, ang);
