@@ -18,16 +18,10 @@ public class WaterBouyancy : MonoBehaviour {
 	public void OnTriggerEnter(Collider collider) {
 		Rigidbody body = collider.rigidbody;
 		if (body) {
-			bool found = false;
-			int index = 0;
-			foreach (Rigidbody o in curBodies) {
-				if (o == body) {
-					found = true;
-					curBodiesColliders[index] = Convert.ToInt32(curBodiesColliders[index])+1;
-				}
-				index++;
-			}
-			if (!found) {
+			int index = curBodies.IndexOf(body);
+			if (index > -1) {
+				curBodiesColliders[index] = Convert.ToInt32(curBodiesColliders[index])+1;
+			} else {
 				curBodies.Add(body);
 				curBodiesColliders.Add(1);
 				
@@ -45,13 +39,7 @@ public class WaterBouyancy : MonoBehaviour {
 		print ("lol");
 		Rigidbody body = collider.rigidbody;
 		if (body) {
-			int index = 0;
-			int foundIndex = -1;
-			foreach (Rigidbody o in curBodies) {
-				if (o == body)
-					foundIndex = index;
-				index++;
-			}
+			int foundIndex = curBodies.IndexOf(body);
 			if (foundIndex > -1) {
 				curBodiesColliders[foundIndex] = Convert.ToInt32(curBodiesColliders[foundIndex])-1;
 				if (Convert.ToInt32(curBodiesColliders[foundIndex]) == 0) {
